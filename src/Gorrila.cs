@@ -72,9 +72,7 @@ public class Gorrila : MonoBehaviour {
 		{
 			for(int i=0;i<hitColider.Length;i++)
 			{
-				// The distance is always measured to the first hit collider, not to the one at
-				// index i.
-				float distance = Vector3.Distance(hitColider[0].gameObject.transform.position,GorrilaObject.transform.position);
+				float distance = Vector3.Distance(hitColider[i].gameObject.transform.position,GorrilaObject.transform.position);
 				if(distance < 15.0f )
 				{
 					if(hitColider[i].gameObject.tag == "Enemy" )

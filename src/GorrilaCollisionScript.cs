@@ -67,6 +67,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 			// on by the name "AS_Bullet(Clone)".
 			GameObject bdd  = (GameObject)Instantiate(bullet,collision.collider.gameObject.transform.GetChild(0).position,collision.collider.gameObject.transform.GetChild(0).rotation);
 			BuletChek = 1;
+			StartCoroutine(Bullet_Creator());
 			Time.timeScale = 0.1f;
 			Camera.main.audio.PlayOneShot(FireSound);
 			JumpBtn.SetActive(false);

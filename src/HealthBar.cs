@@ -24,8 +24,23 @@ public class HealthBar : MonoBehaviour {
 		timeBarValue = this.gameObject.transform.localScale.x;
 		Health_Increasing_Animals_bool = false;
 		lifeAndTimeBar = GameObject.Find("life and time");
-		Health_Increasing_Animals = new GameObject[4];
+		Health_Increasing_Animals = GameObject.FindGameObjectsWithTag("Enemy");
 		i=0;
+		GorrilaCollisionScript.GoatCollisionWithObjectType_ += Animal_Killed;
+	}
+	
+	void OnDestroy () {
+		GorrilaCollisionScript.GoatCollisionWithObjectType_ -= Animal_Killed;
+	}
+	
+	// Killing the animal asked for brings health back and lets the next prompt come.
+	void Animal_Killed(GameObject animal) {
+		if(animal.name == Health_Increasing_Animals_name)
+		{
+			mytime = totalTime;
+			Health_Increasing_Animals_bool = false;
+			Blinking_Button.SetActive(false);
+		}
 	}
 	
 	// Update is called once per frame
@@ -53,8 +68,6 @@ public class HealthBar : MonoBehaviour {
 			if(this.gameObject.transform.localScale.x < 0.8f && !Health_Increasing_Animals_bool && i < Health_Increasing_Animals.Length)
 			{
 				
-				// The array slots are never filled in, so this needs assigned entries before it
-				// can be read.
 				Health_Increasing_Animals_name = Health_Increasing_Animals[i].name;
 				Blinking_Button.SetActive(true);
 				Blink.text = "       Kill "+Health_Increasing_Animals[i].name+"\nTo increase Health";

@@ -83,22 +83,19 @@ public class HunterScript : MonoBehaviour {
 			{
 				for(int i=0;i<hitColider.Length;i++)
 				{
-					// Distance is always taken to the first hit; within 11 units it starts another
-					// Hunter_Attack each frame.
-					float distance = Vector3.Distance(hitColider[0].gameObject.transform.position,this.gameObject.transform.position);
+					// Within 11 units it starts another Hunter_Attack each frame.
+					float distance = Vector3.Distance(hitColider[i].gameObject.transform.position,this.gameObject.transform.position);
 					Debug.Log("dis_hunter"+distance);
 					if(distance < 11.0f )
 					{
 						Debug.Log ("Near");
 						Hunter_Bool = true;
 						this.gameObject.transform.LookAt(Gorrila_Object.transform);
-						StartCoroutine(Hunter_Attack());
+						StartCoroutine("Hunter_Attack");
 					}
 					else{
 						Debug.Log ("Far");
 						Hunter_Bool = false;
-						// Stopping by name does not stop routines started with the IEnumerator
-						// form above.
 						StopCoroutine("Hunter_Attack");}
 				}
 			}
