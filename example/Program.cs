@@ -15,7 +15,7 @@ static class Program {
 		Play("standing still", () => frames >= 30);
 		Input.mousePosition = new Vector3(100, 150, 0);
 		Input.mouseHeld = true;
-		Play("running at the deer", () => level.Tiger.animation.IsPlaying("Attack"));
+		Play("running at the deer", () => level.Tiger.animation.playing == "Attack");
 		Play("the kill", () => level.Deer.tag == "Untagged");
 		Play("control back", () => level.Cam1.enabled);
 		level.JumpButton.SendMessage("OnMouseDown");

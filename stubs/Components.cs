@@ -33,7 +33,6 @@ namespace UnityEngine
 			if (mode == QueueMode.PlayNow || playing == null) playing = name;
 		}
 		public void Stop() { playing = null; }
-		public bool IsPlaying(string name) { return playing == name; }
 	}
 
 	public class Camera : Behaviour
