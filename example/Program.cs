@@ -40,7 +40,8 @@ static class Program {
 	{
 		for (int n = 0; n < 1200 && (n == 0 || !reached()); n++)
 		{
-			if (Bullet()) Bullet().transform.position += Bullet().transform.forward * 5f * Time.deltaTime;
+			GameObject bullet = Bullet();
+			if (bullet) bullet.transform.position += bullet.transform.forward * 5f * Time.deltaTime;
 			Engine.Frame();
 			frames++;
 		}

@@ -82,10 +82,11 @@ namespace UnityEngine
 			foreach (Collider c in All())
 			{
 				if (Vector3.Distance(Closest(c, origin), origin) == 0) continue;
+				Vector3 min = c.min, max = c.max;
 				float enter = 0, leave = maxDistance;
 				for (int a = 0; a < 3; a++)
 				{
-					float lo = (c.min[a] - origin[a]) / direction[a], hi = (c.max[a] - origin[a]) / direction[a];
+					float lo = (min[a] - origin[a]) / direction[a], hi = (max[a] - origin[a]) / direction[a];
 					if (float.IsNaN(lo) || float.IsNaN(hi)) { enter = float.MaxValue; break; }
 					enter = System.Math.Max(enter, System.Math.Min(lo, hi));
 					leave = System.Math.Min(leave, System.Math.Max(lo, hi));
