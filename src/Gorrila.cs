@@ -49,11 +49,12 @@ public class Gorrila : MonoBehaviour {
 		
 	}	
 	/// <summary>
-	/// Bound to the on-screen jump button in Start; it only jumps while the joystick is enabled.
+	/// Bound to the on-screen jump button in Start; it only jumps while the joystick is enabled
+	/// and the ape stands on the ground.
 	/// </summary>
 	public void JumbButton_OnClick(GameObject sender)
 	{
-		if(moveJoystick.joystickEnabled)
+		if(moveJoystick.joystickEnabled && character.isGrounded)
 		{
 			moveDirection.y = jumpSpeed;
 			GorrilaObject.rigidbody.AddForce(Vector3.up*5000.0f);
@@ -160,7 +161,7 @@ public class Gorrila : MonoBehaviour {
 		
 			transform.Rotate( 0, moveJoystick.GetPosition().x, 0) ;			
 			
-			if(Input.GetButtonDown ("Jump"))
+			if(Input.GetButtonDown ("Jump") && character.isGrounded)
 			{
 				moveDirection.y = jumpSpeed;
 				GorrilaObject.rigidbody.AddForce(Vector3.up*5000.0f);
@@ -168,10 +169,11 @@ public class Gorrila : MonoBehaviour {
 			}			
 			
 			// Own gravity of 13 units per second squared on the vertical part, applied through
-			// Move next to SimpleMove.
+			// Move next to SimpleMove; landing stops the fall.
 			moveDirection.y -= 13.0f * Time.deltaTime;
 			
 			character.Move(moveDirection * Time.deltaTime);
+			if(character.isGrounded) moveDirection.y = 0;
 			
 			if(Mathf.Abs(moveJoystick.GetPosition().y)>0)
 			{
@@ -208,9 +210,8 @@ public class Gorrila : MonoBehaviour {
 	public	bool CheckRaycasting()	
 		{
 		
-				// The ray starts 5 units to the side on world x and 2 units up, and reaches 6
-				// units forward.
-				Vector3 pos = new Vector3(transform.position.x-5,transform.position.y+2,transform.position.z);
+				// The ray starts 2 units up and reaches 6 units forward.
+				Vector3 pos = new Vector3(transform.position.x,transform.position.y+2,transform.position.z);
 				Debug.DrawRay(pos,transform.forward*6,Color.red); 
 				
 				if(Physics.Raycast(pos, transform.TransformDirection(Vector3.forward),out hit, 6))

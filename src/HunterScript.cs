@@ -83,15 +83,18 @@ public class HunterScript : MonoBehaviour {
 			{
 				for(int i=0;i<hitColider.Length;i++)
 				{
-					// Within 11 units it starts another Hunter_Attack each frame.
+					// Within 11 units it starts Hunter_Attack once, until the ape moves away.
 					float distance = Vector3.Distance(hitColider[i].gameObject.transform.position,this.gameObject.transform.position);
 					Debug.Log("dis_hunter"+distance);
 					if(distance < 11.0f )
 					{
 						Debug.Log ("Near");
-						Hunter_Bool = true;
+						if(!Hunter_Bool)
+						{
+							Hunter_Bool = true;
+							StartCoroutine("Hunter_Attack");
+						}
 						this.gameObject.transform.LookAt(Gorrila_Object.transform);
-						StartCoroutine("Hunter_Attack");
 					}
 					else{
 						Debug.Log ("Far");

@@ -16,10 +16,13 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
+		/// <summary>Whether the last Move ended on the ground.</summary>
+		public bool isGrounded { get; private set; }
 		public void SimpleMove(Vector3 speed) { Move(new Vector3(speed.x, 0, speed.z) * Time.deltaTime); }
 		public void Move(Vector3 motion)
 		{
 			Vector3 p = transform.position + motion;
+			isGrounded = p.y <= 0;
 			p.y = System.Math.Max(p.y, 0);
 			transform.position = p;
 		}

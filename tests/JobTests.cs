@@ -57,6 +57,10 @@ public class JobTests : System.IDisposable {
 		Frames(90);
 		Assert.InRange(level.Ape.transform.forward.z, -1f, -0.99f);
 		Assert.Equal("Fight Idle", Clip(level.Tiger));
+		// Off a ledge, the fall starts from rest.
+		level.Ape.transform.position = new Vector3(0, 2, 0);
+		Frames(1);
+		Assert.True(level.Ape.transform.position.y > 1.99f);
 	}
 
 	[Fact]
@@ -66,6 +70,7 @@ public class JobTests : System.IDisposable {
 		Frames(1);
 		Assert.Equal("Jump", Clip(level.Tiger));
 		Assert.True(level.Ape.transform.position.y > 0);
+		Frames(10);
 		level.JumpButton.GetComponent<DialogButton>().enabled = false;
 		level.JumpButton.SendMessage("OnMouseDown");
 		level.JumpButton.GetComponent<DialogButton>().enabled = true;
