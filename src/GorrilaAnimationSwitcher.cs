@@ -3,10 +3,10 @@ using UnityEngine;
 public class GorrilaAnimationSwitcher : MonoBehaviour
 {
 	public AnimationClip[] RandomAnimationNames;
-	Gorrila goatScript ;
+	Gorrila gorrilaScript ;
 	// Use this for initialization
 	void Start () {
-	goatScript= transform.GetComponent<Gorrila>();	
+	gorrilaScript= transform.GetComponent<Gorrila>();	
 	}
 	
 	public void onAnimationCompleteEvent()

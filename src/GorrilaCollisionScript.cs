@@ -10,7 +10,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 	/// </summary>
 	static public int col_chek=0;
 	private GameObject lastHitObject;
-	Gorrila goatScript;
+	Gorrila gorrilaScript;
 	public GameObject bullet;
 	public GameObject Blood;
 	public Camera cam1,cam2;
@@ -38,7 +38,7 @@ public class GorrilaCollisionScript : MonoBehaviour {
 		AttackButtonChek = 0;
 		HomeEntranceChek = 0;
 		BuletChek = 0;
-		goatScript = transform.GetComponentInParent<Gorrila>();
+		gorrilaScript = transform.GetComponentInParent<Gorrila>();
 	}
 	
 	IEnumerator Bullet_Creator(){
