@@ -60,12 +60,12 @@ public class GorrilaCollisionScript : MonoBehaviour {
 			
 			cam1.enabled=false;
 			cam2.enabled=true;
-			this.gameObject.transform.LookAt(collision.transform.parent.transform);
+			this.gameObject.transform.LookAt(collision.transform.parent);
 			GameObject.FindWithTag("hunt").transform.LookAt(this.gameObject.transform);
 			AttackButtonChek = 1;
 			// The bullet prefab must have a camera on its first child, which Bullet_Creator turns
 			// on by the name "AS_Bullet(Clone)".
-			GameObject bdd  = (GameObject)Instantiate(bullet,collision.collider.gameObject.transform.GetChild(0).position,collision.collider.gameObject.transform.GetChild(0).rotation);
+			Instantiate(bullet,collision.collider.gameObject.transform.GetChild(0).position,collision.collider.gameObject.transform.GetChild(0).rotation);
 			BuletChek = 1;
 			StartCoroutine(Bullet_Creator());
 			Time.timeScale = 0.1f;

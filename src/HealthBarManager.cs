@@ -7,7 +7,7 @@ public class HealthBarManager : MonoBehaviour {
 	Renderer renderer;
 	// Use this for initialization
 	void Start () {
-		renderer = (Renderer) HealthBar.GetComponent<Renderer>();
+		renderer = HealthBar.GetComponent<Renderer>();
 		
 	}
 	
